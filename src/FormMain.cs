@@ -264,6 +264,7 @@ namespace iTransferSms
                 t.Start();
 
                 e.Cancel = true;
+                return;
             }
             Device.Uninit();
             Environment.Exit(Environment.ExitCode);

@@ -1,0 +1,273 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using iTransferSms;
+using JcControl;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace iTransferSms.Tests
+{
+    /// <summary>
+    /// The one FormMain of the test run, started as a user starts it, on its own UI thread. A
+    /// timer on that thread answers every modal dialog: Answer chooses, or OK by default.
+    /// </summary>
+    /// <summary>
+    /// The tests run against the one started program.
+    /// </summary>
+    public abstract class AppTest
+    {
+        protected AppTest()
+        {
+            lock (typeof(App))
+            {
+                App.Start();
+            }
+        }
+    }
+
+    public static class App
+    {
+        public static readonly string Repo = FindRepo();
+        public static readonly string Work = Path.Combine(Path.GetTempPath(), "iTransferSms.Tests." + Process.GetCurrentProcess().Id);
+        public static readonly string Devices = Path.Combine(Work, "devices");
+        public static FormMain Form;
+        private static bool Started;
+        public static Config Config;
+        public static string WaitingText;
+        public static bool RollingAtStart;
+        public static Func<Form, string, DialogResult> Answer;
+        private static readonly List<string> Dialogs = new List<string>();
+        private static Process _updateServer;
+
+        /// <summary>
+        /// Starts the program once for the whole run. (Not a static constructor: the UI thread
+        /// reads these fields while this waits for it.)
+        /// </summary>
+        public static void Start()
+        {
+            if (Started)
+            {
+                return;
+            }
+            Directory.CreateDirectory(Devices);
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Welvarel, Inc.\Welvarel iPhone Tool Kits", false);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Welvarel, Inc.\Welvarel iPhone Tool Kits"))
+            {
+                key.SetValue("MessagesBackupLocation", Path.Combine(Work, "Messages"));
+                key.SetValue("AutoUpdate", "True");
+            }
+            int port = FreePort();
+            _updateServer = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" {1} 9.9.9.9", Path.Combine(Repo, "stubs/update-server.py"), port)) { UseShellExecute = false });
+            AppDomain.CurrentDomain.ProcessExit += delegate { _updateServer.Kill(); };
+            Thread.Sleep(1000);
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+            Environment.SetEnvironmentVariable("ITUNES_VERSION", "10.5");
+            Environment.SetEnvironmentVariable("IPHONE_DEVICES", Devices);
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Repo, "stubs/bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+
+            ManualResetEvent shown = new ManualResetEvent(false);
+            Exception failure = null;
+            Thread ui = new Thread(delegate()
+            {
+                try
+                {
+                    Form = new FormMain();
+                    System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer();
+                    answerer.Interval = 150;
+                    answerer.Tick += delegate { AnswerDialogs(); };
+                    answerer.Start();
+                    Form.Shown += delegate
+                    {
+                        WaitingText = Get<Label>("lblInfo").Text;
+                        RollingAtStart = Get<JcProgressBar>("pb").Rolling;
+                        Config = Get<Config>("configJalbevo");
+                        shown.Set();
+                    };
+                    Application.Run(Form);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    shown.Set();
+                }
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Assert.True(shown.WaitOne(60000), "FormMain did not show");
+            Assert.Null(failure);
+            Started = true;
+        }
+
+        private static string FindRepo()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            }
+            return dir;
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static string AllText(Control control)
+        {
+            string text = control.Text;
+            foreach (Control child in control.Controls)
+            {
+                text += "\n" + AllText(child);
+            }
+            return text;
+        }
+
+        private static void AnswerDialogs()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (form.Modal && form.Visible && form.DialogResult == DialogResult.None)
+                {
+                    string text = AllText(form);
+                    lock (Dialogs)
+                    {
+                        Dialogs.Add(text);
+                    }
+                    form.DialogResult = Answer == null ? DialogResult.OK : Answer(form, text);
+                }
+            }
+        }
+
+        private static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms)
+            {
+                yield return form;
+            }
+        }
+
+        /// <summary>
+        /// The texts of the dialogs answered since the last call.
+        /// </summary>
+        public static List<string> TakeDialogs()
+        {
+            lock (Dialogs)
+            {
+                List<string> dialogs = new List<string>(Dialogs);
+                Dialogs.Clear();
+                return dialogs;
+            }
+        }
+
+        public static T Get<T>(string field)
+        {
+            return (T)typeof(FormMain).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        }
+
+        public static object Call(string method, params object[] args)
+        {
+            return UI(delegate { return typeof(FormMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(Form, args); });
+        }
+
+        public static void Click(string menuItem)
+        {
+            UI<object>(delegate { Get<ToolStripMenuItem>(menuItem).PerformClick(); return null; });
+        }
+
+        public static T UI<T>(Func<T> action)
+        {
+            return (T)Form.Invoke(action);
+        }
+
+        public static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !UI(condition); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.True(UI(condition));
+        }
+
+        /// <summary>
+        /// Connects a copy of the sample iPhone under name, as a phone is plugged in: the folder
+        /// appears whole.
+        /// </summary>
+        public static void Connect(string name, bool jailBreak)
+        {
+            string staged = Path.Combine(Work, "staged-" + name);
+            Copy(Path.Combine(Repo, "stubs/devices/iPhone"), staged);
+            if (!jailBreak)
+            {
+                Directory.Delete(Path.Combine(staged, "Applications"), true);
+            }
+            Directory.Move(staged, Path.Combine(Devices, name));
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+            {
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+            }
+            foreach (string dir in Directory.GetDirectories(from))
+            {
+                Copy(dir, Path.Combine(to, Path.GetFileName(dir)));
+            }
+        }
+
+        /// <summary>
+        /// Makes sure the sample iPhone is connected, chosen and loaded with its messages node
+        /// selected.
+        /// </summary>
+        public static IPod.Device Phone()
+        {
+            if (!Directory.Exists(Path.Combine(Devices, "iPhone")))
+            {
+                Connect("iPhone", true);
+            }
+            ComboBox devices = Get<ComboBox>("cmbDevice");
+            TreeView tree = Get<TreeView>("tv");
+            // The tree is filled after the device is listed, and loading lets other calls in.
+            WaitFor(delegate { return FindDevice("iPhone") != null && tree.Nodes.Count > 0; });
+            return UI(delegate
+            {
+                devices.SelectedItem = FindDevice("iPhone");
+                tree.SelectedNode = tree.Nodes[0];
+                return Get<IPod.Device>("_device");
+            });
+        }
+
+        public static IPod.Device FindDevice(string name)
+        {
+            foreach (IPod.Device device in Get<ComboBox>("cmbDevice").Items)
+            {
+                if (device.ToString() == name)
+                {
+                    return device;
+                }
+            }
+            return null;
+        }
+
+        public static string PhoneDatabase(string name)
+        {
+            return Path.Combine(Devices, name + "/private/var/mobile/Library/SMS/sms.db");
+        }
+    }
+}
