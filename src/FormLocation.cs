@@ -27,6 +27,7 @@ namespace iTransferSms
                 {
                     MessageBox.Show(JcLang.GetString("LocationEmpty"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     e.Cancel = true;
+                    DialogResult = DialogResult.None;
                 }
                 else
                 {

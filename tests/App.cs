@@ -46,6 +46,8 @@ namespace iTransferSms.Tests
         public static bool RollingAtStart;
         public static Func<Form, string, DialogResult> Answer;
         private static readonly List<string> Dialogs = new List<string>();
+        public static readonly List<string> AllDialogs = new List<string>();
+        private static readonly List<Form> Answered = new List<Form>();
         private static Process _updateServer;
 
         /// <summary>
@@ -130,6 +132,12 @@ namespace iTransferSms.Tests
         private static string AllText(Control control)
         {
             string text = control.Text;
+            FieldInfo message = control.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (message != null)
+            {
+                // Mono's message box draws its text itself.
+                text += "\n" + message.GetValue(control);
+            }
             foreach (Control child in control.Controls)
             {
                 text += "\n" + AllText(child);
@@ -141,14 +149,22 @@ namespace iTransferSms.Tests
         {
             foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
             {
-                if (form.Modal && form.Visible && form.DialogResult == DialogResult.None)
+                if (form.Modal && form.Visible && form.DialogResult == DialogResult.None && !Answered.Contains(form))
                 {
                     string text = AllText(form);
                     lock (Dialogs)
                     {
                         Dialogs.Add(text);
+                        AllDialogs.Add(text);
                     }
-                    form.DialogResult = Answer == null ? DialogResult.OK : Answer(form, text);
+                    Answered.Add(form);
+                    DialogResult answer = Answer == null ? DialogResult.OK : Answer(form, text);
+                    // Answered after the tick, so a dialog that the answer opens gets its own.
+                    form.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        form.DialogResult = answer;
+                        Answered.Remove(form);
+                    }));
                 }
             }
         }
@@ -172,6 +188,39 @@ namespace iTransferSms.Tests
                 Dialogs.Clear();
                 return dialogs;
             }
+        }
+
+        public static List<T> FindAll<T>(Control control) where T : Control
+        {
+            List<T> found = new List<T>();
+            foreach (Control child in control.Controls)
+            {
+                if (child is T)
+                {
+                    found.Add((T)child);
+                }
+                found.AddRange(FindAll<T>(child));
+            }
+            return found;
+        }
+
+        public static bool Has(List<string> dialogs, string text)
+        {
+            lock (Dialogs)
+            {
+                return dialogs.Exists(delegate(string dialog) { return dialog.Contains(text); });
+            }
+        }
+
+        /// <summary>
+        /// A new, empty folder for messages, set in the config.
+        /// </summary>
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Work, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Config.MessagesBackupLocation = folder;
+            return folder;
         }
 
         public static T Get<T>(string field)
