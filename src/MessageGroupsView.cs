@@ -34,7 +34,7 @@ namespace iTransferSms
             list.MultiSelect = false;
             foreach (string column in columns)
             {
-                list.Columns.Add(JcLang.GetString(column), column == "Message" ? 420 : column.Length == 0 ? 70 : 130);
+                list.Columns.Add(column, "", column == "Message" ? 420 : column.Length == 0 ? 70 : 130);
             }
             Controls.Add(list);
             return list;
@@ -60,6 +60,15 @@ namespace iTransferSms
 
         private void ShowGroups()
         {
+            // The headers follow the language, which may have changed since they were made.
+            foreach (ColumnHeader column in lvGroups.Columns)
+            {
+                column.Text = JcLang.GetString(column.Name);
+            }
+            foreach (ColumnHeader column in lvMessages.Columns)
+            {
+                column.Text = column.Name.Length == 0 ? "" : JcLang.GetString(column.Name);
+            }
             lvGroups.BeginUpdate();
             lvGroups.Items.Clear();
             foreach (MessageGroup group in _groups)

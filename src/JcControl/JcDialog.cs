@@ -26,6 +26,7 @@ namespace JcControl
 
             _rows.FlowDirection = FlowDirection.TopDown;
             _rows.AutoSize = true;
+            _rows.WrapContents = false;
             _rows.Padding = new Padding(8);
             _buttons.AutoSize = true;
             _buttons.Anchor = AnchorStyles.Right;
@@ -42,6 +43,8 @@ namespace JcControl
         private static Button AddButton(Control row, string text, DialogResult result)
         {
             Button button = new Button();
+            button.AutoSize = true;
+            button.UseCompatibleTextRendering = true;
             button.Text = text;
             button.DialogResult = result;
             row.Controls.Add(button);
@@ -93,6 +96,7 @@ namespace JcControl
         {
             FlowLayoutPanel row = AddRow(new FlowLayoutPanel());
             row.AutoSize = true;
+            row.WrapContents = false;
             TextBox box = new TextBox();
             box.Width = 320;
             box.Text = folder;
