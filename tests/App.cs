@@ -18,7 +18,7 @@ namespace iTransferSms.Tests
 {
     /// <summary>
     /// The one FormMain of the test run, started as a user starts it, on its own UI thread. A
-    /// timer on that thread answers every modal dialog: Answer chooses, or OK by default.
+    /// thread of its own answers every modal dialog: Answer chooses, or OK by default.
     /// </summary>
     /// <summary>
     /// The tests run against the one started program.
@@ -83,15 +83,21 @@ namespace iTransferSms.Tests
                 try
                 {
                     Form = new FormMain();
-                    System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer();
-                    answerer.Interval = 150;
-                    answerer.Tick += delegate { AnswerDialogs(); };
-                    answerer.Start();
                     Form.Shown += delegate
                     {
                         WaitingText = Get<Label>("lblInfo").Text;
                         RollingAtStart = Get<JcProgressBar>("pb").Rolling;
                         Config = Get<Config>("configJalbevo");
+                        Thread answerer = new Thread(delegate()
+                        {
+                            while (true)
+                            {
+                                Thread.Sleep(150);
+                                Form.BeginInvoke(new MethodInvoker(AnswerDialogs));
+                            }
+                        });
+                        answerer.IsBackground = true;
+                        answerer.Start();
                         shown.Set();
                     };
                     Application.Run(Form);
@@ -159,7 +165,7 @@ namespace iTransferSms.Tests
                     }
                     Answered.Add(form);
                     DialogResult answer = Answer == null ? DialogResult.OK : Answer(form, text);
-                    // Answered after the tick, so a dialog that the answer opens gets its own.
+                    // Answered after this call, so a dialog that the answer opens gets its own.
                     form.BeginInvoke(new MethodInvoker(delegate
                     {
                         form.DialogResult = answer;
@@ -236,6 +242,20 @@ namespace iTransferSms.Tests
         public static void Click(string menuItem)
         {
             UI<object>(delegate { Get<ToolStripMenuItem>(menuItem).PerformClick(); return null; });
+        }
+
+        /// <summary>
+        /// Clicks the middle of a menu item with the X server's mouse.
+        /// </summary>
+        public static void ClickOnScreen(ToolStripItem item)
+        {
+            System.Drawing.Point point = UI(delegate
+            {
+                System.Drawing.Rectangle bounds = item.Bounds;
+                return item.Owner.PointToScreen(new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
+            });
+            Process.Start(new ProcessStartInfo("xdotool", string.Format("mousemove {0} {1} click 1", point.X, point.Y)) { UseShellExecute = false }).WaitForExit();
+            Thread.Sleep(500);
         }
 
         public static T UI<T>(Func<T> action)

@@ -63,22 +63,15 @@ namespace iTransferSms.Tests
         [Fact]
         public void HelpOpensTheHelpFileAndAnErrorItMeetsIsReportedAndLogged()
         {
+            App.Phone();
             Assert.True(File.Exists(Path.Combine(JcUtility.GetAppDir(), "iPhone Tool Kits.chm")));
             App.TakeDialogs();
-            // Clicked as a user clicks: from a message of the message loop.
-            App.UI(delegate
-            {
-                Timer click = new Timer();
-                click.Tick += delegate
-                {
-                    click.Stop();
-                    App.Get<ToolStripMenuItem>("miHelpHelp").PerformClick();
-                };
-                click.Start();
-                return click;
-            });
+            // Clicked with the mouse, as a user clicks: an error in a handler reaches the
+            // message loop only from a real input message.
+            App.ClickOnScreen(App.Get<ToolStripMenuItem>("miHelp"));
+            App.ClickOnScreen(App.Get<ToolStripMenuItem>("miHelpHelp"));
             App.WaitFor(delegate { return App.Has(App.AllDialogs, string.Format(JcLang.GetString("ErrorText"), "support@welvarel.com")); });
-            Assert.True(App.Has(App.TakeDialogs(), "Current Device:"));
+            Assert.True(App.Has(App.TakeDialogs(), "Current Device: iPhone"));
             Assert.Contains("miHelpHelp_Click", File.ReadAllText(JcUtility.LogPath));
         }
 
