@@ -312,14 +312,21 @@ namespace iTransferSms.Tests
             }
             ComboBox devices = Get<ComboBox>("cmbDevice");
             TreeView tree = Get<TreeView>("tv");
-            // The tree is filled after the device is listed, and loading lets other calls in.
-            WaitFor(delegate { return FindDevice("iPhone") != null && tree.Nodes.Count > 0; });
+            WaitFor(delegate { return FindDevice("iPhone") != null && Loaded(); });
             return UI(delegate
             {
                 devices.SelectedItem = FindDevice("iPhone");
                 tree.SelectedNode = tree.Nodes[0];
                 return Get<IPod.Device>("_device");
             });
+        }
+
+        /// <summary>
+        /// Whether a device is loaded: loading lets other calls in before the tree is filled.
+        /// </summary>
+        public static bool Loaded()
+        {
+            return !Get<bool>("_loading") && Get<TreeView>("tv").Nodes.Count > 0;
         }
 
         public static IPod.Device FindDevice(string name)

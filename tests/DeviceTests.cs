@@ -58,7 +58,7 @@ namespace iTransferSms.Tests
             App.TakeDialogs();
 
             Directory.Delete(Path.Combine(App.Devices, "iPhone2"), true);
-            App.WaitFor(delegate { return App.FindDevice("iPhone2") == null; });
+            App.WaitFor(delegate { return App.FindDevice("iPhone2") == null && App.Loaded(); });
             Assert.Contains(App.TakeDialogs(), delegate(string text) { return text.Contains(JcLang.GetString("DisconnectedText")); });
             Assert.Equal("iPhone", App.UI(delegate { return App.Get<IPod.Device>("_device").ToString(); }));
             Assert.Equal(3, App.UI(delegate { return Groups().Items.Count; }));
