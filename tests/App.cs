@@ -68,7 +68,7 @@ namespace iTransferSms.Tests
                 key.SetValue("AutoUpdate", "True");
             }
             int port = FreePort();
-            _updateServer = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" {1} 9.9.9.9", Path.Combine(Repo, "stubs/update-server.py"), port)) { UseShellExecute = false });
+            _updateServer = Run("python3", string.Format("\"{0}\" {1} 9.9.9.9", Path.Combine(Repo, "stubs/update-server.py"), port));
             AppDomain.CurrentDomain.ProcessExit += delegate { _updateServer.Kill(); };
             Thread.Sleep(1000);
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
@@ -153,7 +153,12 @@ namespace iTransferSms.Tests
 
         private static void AnswerDialogs()
         {
-            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            List<Form> forms = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+            {
+                forms.Add(form);
+            }
+            foreach (Form form in forms)
             {
                 if (form.Modal && form.Visible && form.DialogResult == DialogResult.None && !Answered.Contains(form))
                 {
@@ -175,12 +180,11 @@ namespace iTransferSms.Tests
             }
         }
 
-        private static IEnumerable<Form> Cast(this FormCollection forms)
+        private static Process Run(string program, string arguments)
         {
-            foreach (Form form in forms)
-            {
-                yield return form;
-            }
+            ProcessStartInfo start = new ProcessStartInfo(program, arguments);
+            start.UseShellExecute = false;
+            return Process.Start(start);
         }
 
         /// <summary>
@@ -254,7 +258,7 @@ namespace iTransferSms.Tests
                 System.Drawing.Rectangle bounds = item.Bounds;
                 return item.Owner.PointToScreen(new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2));
             });
-            Process.Start(new ProcessStartInfo("xdotool", string.Format("mousemove {0} {1} click 1", point.X, point.Y)) { UseShellExecute = false }).WaitForExit();
+            Run("xdotool", string.Format("mousemove {0} {1} click 1", point.X, point.Y)).WaitForExit();
             Thread.Sleep(500);
         }
 
