@@ -55,9 +55,19 @@ namespace iTransferSms.Tests
         }
 
         [Fact]
-        public void TheUpdateCheckAtStartOffersANewerVersion()
+        public void TheUpdateCheckAtStartOffersANewerVersionAndOnlyLogsAFailedRequest()
         {
             App.WaitFor(delegate { return App.Has(App.AllDialogs, string.Format(JcLang.GetString("UpdateText"), "9.9.9.9", App.Config.Product)); });
+
+            JalbevoShareware shareware = App.Get<JalbevoShareware>("swJalbevo");
+            string url = shareware.UpdateUrl;
+            shareware.UpdateUrl = "ftp://127.0.0.1:1/none";
+            App.TakeDialogs();
+            int logged = File.ReadAllText(JcUtility.LogPath).Length;
+            shareware.DetectUpdate();
+            shareware.UpdateUrl = url;
+            Assert.Contains("WebException", File.ReadAllText(JcUtility.LogPath).Substring(logged));
+            Assert.Empty(App.TakeDialogs());
         }
 
         [Fact]
