@@ -43,7 +43,7 @@ namespace iTransferSms
         public List<MessageGroup> MessageGroups
         {
             get { return _groups; }
-            set { _groups = value; ShowGroups(); }
+            set { _groups = value; _search = ""; ShowGroups(); }
         }
 
         public string Search

@@ -68,8 +68,12 @@ namespace iTransferSms.Tests
                 key.SetValue("AutoUpdate", "True");
             }
             int port = FreePort();
-            _updateServer = Run("python3", string.Format("\"{0}\" {1} 9.9.9.9", Path.Combine(Repo, "stubs/update-server.py"), port));
-            AppDomain.CurrentDomain.ProcessExit += delegate { _updateServer.Kill(); };
+            // The test host is killed at the end of the run, so the server does not wait for a
+            // handler of ours: its shell ends it when our end of the shell's input closes.
+            ProcessStartInfo server = new ProcessStartInfo("sh", string.Format("-c 'python3 \"$0\" {1} 9.9.9.9 & read line; kill $!' \"{0}\"", Path.Combine(Repo, "stubs/update-server.py"), port));
+            server.UseShellExecute = false;
+            server.RedirectStandardInput = true;
+            _updateServer = Process.Start(server);
             Thread.Sleep(1000);
             Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
             Environment.SetEnvironmentVariable("ITUNES_VERSION", "10.5");

@@ -44,6 +44,13 @@ namespace iTransferSms.Tests
 
             App.UI(delegate { search.Text = ""; return 0; });
             Assert.Equal(3, App.UI(delegate { return Groups().Items.Count; }));
+
+            // Filling the view again empties the search box and shows all again.
+            App.UI(delegate { search.Text = "PARCEL"; return 0; });
+            TreeView tree = App.Get<TreeView>("tv");
+            App.UI(delegate { tree.SelectedNode = null; tree.SelectedNode = tree.Nodes[0]; return 0; });
+            Assert.Equal("", App.UI(delegate { return search.Text; }));
+            Assert.Equal(3, App.UI(delegate { return Groups().Items.Count; }));
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using JcControl;
+using Mono.Data.Sqlite;
 using Xunit;
 
 namespace iTransferSms.Tests
@@ -93,6 +94,34 @@ namespace iTransferSms.Tests
             Assert.True(Export(DialogResult.Cancel, 0, false));
             Assert.Equal(3, File.ReadAllLines(first).Length);
             Assert.False(App.Has(App.TakeDialogs(), first));
+        }
+
+        [Fact]
+        public void AnExportThatReachesTheCapAtTheEndOfAConversationStartsNoFurtherFile()
+        {
+            App.Phone();
+            ComboBox devices = App.Get<ComboBox>("cmbDevice");
+            App.Connect("iPhone3", false);
+            App.WaitFor(delegate { return App.FindDevice("iPhone3") != null; });
+            using (SqliteConnection connection = new SqliteConnection("Data Source=" + App.PhoneDatabase("iPhone3")))
+            {
+                connection.Open();
+                // The first conversation keeps 3 of its 5 messages: exactly the trial's cap.
+                new SqliteCommand("DELETE FROM message WHERE ROWID IN (4, 13)", connection).ExecuteNonQuery();
+            }
+            App.UI(delegate { devices.SelectedItem = App.FindDevice("iPhone3"); return 0; });
+            string folder = App.NewFolder();
+            App.Config.ShowExportFinishedMessageBox = false;
+            try
+            {
+                Assert.True(Export(DialogResult.OK, 0, false));
+                Assert.Equal(new string[] { Path.Combine(folder, "+15551230001.txt") }, Directory.GetFiles(folder));
+            }
+            finally
+            {
+                Directory.Delete(Path.Combine(App.Devices, "iPhone3"), true);
+                App.WaitFor(delegate { return App.FindDevice("iPhone3") == null && App.Loaded(); });
+            }
         }
 
         [Fact]

@@ -63,7 +63,8 @@ namespace iTransferSms.Tests
             string url = shareware.UpdateUrl;
             shareware.UpdateUrl = "ftp://127.0.0.1:1/none";
             App.TakeDialogs();
-            int logged = File.ReadAllText(JcUtility.LogPath).Length;
+            // The log does not exist until something is logged: that counts as empty.
+            int logged = File.Exists(JcUtility.LogPath) ? File.ReadAllText(JcUtility.LogPath).Length : 0;
             shareware.DetectUpdate();
             shareware.UpdateUrl = url;
             Assert.Contains("WebException", File.ReadAllText(JcUtility.LogPath).Substring(logged));

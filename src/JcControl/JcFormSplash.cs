@@ -13,7 +13,6 @@ namespace JcControl
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
-            TopMost = true;
             BackgroundImage = image;
             ClientSize = image.Size;
         }

@@ -83,6 +83,11 @@ namespace IPod
             Directory.CreateDirectory(location);
             foreach (MessageGroup group in groups)
             {
+                // The limit ends the export as it was asked for, so it counts as finished.
+                if (result.Messages >= limit)
+                {
+                    return true;
+                }
                 string name = group.Address;
                 foreach (char c in Path.GetInvalidFileNameChars())
                 {
@@ -105,7 +110,6 @@ namespace IPod
                 {
                     foreach (SmsMessage message in group.Messages)
                     {
-                        // The limit ends the export as it was asked for, so it counts as finished.
                         if (result.Messages >= limit)
                         {
                             return true;
