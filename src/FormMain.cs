@@ -260,6 +260,8 @@ namespace iTransferSms
                 _cancel = true;
 
                 System.Timers.Timer t = new System.Timers.Timer(100);
+                // Elapsed runs on the form's thread, which owns the controls that Close touches.
+                t.SynchronizingObject = this;
                 t.Elapsed += new System.Timers.ElapsedEventHandler(t_Elapsed);
                 t.Start();
 
@@ -273,8 +275,16 @@ namespace iTransferSms
         {
             // The region is rebuilt on every resize because it is fixed to the size it was made
             // for. 5 is the corner radius in pixels.
-            GraphicsPath p = JcUtility.CreateRoundedRectanglePath(new Rectangle(0, 0, Width, Height), 5);
-            Region = new Region(p);
+            // The path and the replaced region are disposed, so no resize leaves them behind.
+            using (GraphicsPath p = JcUtility.CreateRoundedRectanglePath(new Rectangle(0, 0, Width, Height), 5))
+            {
+                Region old = Region;
+                Region = new Region(p);
+                if (old != null)
+                {
+                    old.Dispose();
+                }
+            }
         }
         private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
         {
@@ -331,6 +341,7 @@ namespace iTransferSms
         {
             if (!_exporting)
             {
+                ((System.Timers.Timer)sender).Stop();
                 Close();
             }
         }
@@ -379,8 +390,10 @@ namespace iTransferSms
                 {
                     // The dialog is modal, so the device list is updated only after the user
                     // closes it.
-                    FormDisconnected fd = new FormDisconnected();
-                    fd.ShowDialog();
+                    using (FormDisconnected fd = new FormDisconnected())
+                    {
+                        fd.ShowDialog();
+                    }
 
                     lblInfo.Text = JcLang.GetString("DeviceDisconnected");
                     timerHint.Stop();
@@ -407,7 +420,11 @@ namespace iTransferSms
                     throw;
                 }
             };
+            // Only iPhone devices are listed, so only they are removed.
+            if (e.Device is IPod.IPhoneSupport.IPhoneDevice)
+            {
                 cmbDevice.Invoke(d, e.Device);
+            }
         }
 
         private void cmbDevice_SelectedIndexChanged(object sender, EventArgs e)
@@ -740,26 +757,28 @@ namespace iTransferSms
                 Application.DoEvents();
 
                 bool isFinished = false;
+                // Kept here, as a disconnect handled during the export sets _device to null.
+                MessageDatabase database = _device.MessageDatabase;
                 try
                 {
-                    _device.MessageDatabase.ExportProgress += new MessageProgressEventHandler(MessageDatabase_ExportProgress);
-                    _device.MessageDatabase.CheckFilePath += new CheckFilePathEventHandler(CheckFilePath);
+                    database.ExportProgress += new MessageProgressEventHandler(MessageDatabase_ExportProgress);
+                    database.CheckFilePath += new CheckFilePathEventHandler(CheckFilePath);
 
                     // The number limit from the shareware component caps how many messages are
                     // exported.
-                    isFinished = _device.MessageDatabase.ExportGroups(_config.MessagesBackupLocation, 
+                    isFinished = database.ExportGroups(_config.MessagesBackupLocation, 
                                                                 groups, 
                                                                 swJalbevo.GetNumberLimit(),
                                                                 result);
-                    // The handlers are removed after the export so that the next call does not
-                    // attach them a second time.
-                    _device.MessageDatabase.CheckFilePath -= new CheckFilePathEventHandler(CheckFilePath);
-                    _device.MessageDatabase.ExportProgress -= new MessageProgressEventHandler(MessageDatabase_ExportProgress);
-
                     return isFinished;
                 }
                 finally
                 {
+                    // The handlers are removed after the export, also when it throws, so that the
+                    // next call does not attach them a second time.
+                    database.CheckFilePath -= new CheckFilePathEventHandler(CheckFilePath);
+                    database.ExportProgress -= new MessageProgressEventHandler(MessageDatabase_ExportProgress);
+
                     // This runs even if ExportGroups throws, so _exporting is cleared and the
                     // controls are re-enabled.
                     lblInfo.Text = isFinished ? JcLang.GetString("ExportFinished") : JcLang.GetString("ExportTerminated");
@@ -1001,9 +1020,10 @@ namespace iTransferSms
         {
             if (!CheckBackupFolder())
             {
-                FormLocation fl = new FormLocation(_config);
-
-                return fl.ShowDialog() == DialogResult.OK;
+                using (FormLocation fl = new FormLocation(_config))
+                {
+                    return fl.ShowDialog() == DialogResult.OK;
+                }
             }
             return true;
         }

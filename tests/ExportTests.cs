@@ -97,6 +97,55 @@ namespace iTransferSms.Tests
         }
 
         [Fact]
+        public void AFailedExportLeavesNoHandlerBehindSoTheNextAsksOnceAboutAFile()
+        {
+            App.Phone();
+            string folder = App.NewFolder();
+            App.Config.ShowExportFinishedMessageBox = false;
+            App.Config.CopyRule = CopyRule.Prompt;
+            string first = Path.Combine(folder, "+15551230001.txt");
+            // A folder in the way of the first file makes the export throw.
+            Directory.CreateDirectory(first);
+            Assert.ThrowsAny<Exception>(delegate { Export(DialogResult.OK, 0, false); });
+            Directory.Delete(first);
+            File.WriteAllText(first, "old");
+            App.TakeDialogs();
+            Assert.True(Export(DialogResult.OK, 0, false));
+            Assert.Single(App.TakeDialogs().FindAll(delegate(string text) { return text.Contains(first); }));
+        }
+
+        [Fact]
+        public void UnpluggingTheOnlyPhoneDuringAnExportLetsTheExportEnd()
+        {
+            App.Phone();
+            App.NewFolder();
+            App.Config.ShowExportFinishedMessageBox = false;
+            string phone = Path.Combine(App.Devices, "iPhone");
+            IPod.MessageDatabase database = App.Get<IPod.Device>("_device").MessageDatabase;
+            IPod.MessageProgressEventHandler unplug = delegate
+            {
+                if (Directory.Exists(phone))
+                {
+                    Directory.Delete(phone, true);
+                    while (App.FindDevice("iPhone") != null)
+                    {
+                        Application.DoEvents();
+                    }
+                }
+            };
+            database.ExportProgress += unplug;
+            try
+            {
+                Assert.True(Export(DialogResult.OK, 0, false));
+                Assert.Null(App.Get<IPod.Device>("_device"));
+            }
+            finally
+            {
+                database.ExportProgress -= unplug;
+            }
+        }
+
+        [Fact]
         public void AnExportThatReachesTheCapAtTheEndOfAConversationStartsNoFurtherFile()
         {
             App.Phone();
