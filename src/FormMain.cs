@@ -498,9 +498,9 @@ namespace iTransferSms
 
         private void miAdvancedOptions_Click(object sender, EventArgs e)
         {
-            using (FormOptions effForm = new FormOptions(_config))
+            using (FormOptions options = new FormOptions(_config))
             {
-                if (effForm.ShowDialog() == DialogResult.OK)
+                if (options.ShowDialog() == DialogResult.OK)
                 {
                     JcLang.Current = _config.Language;
                     JcSkin.Current = _config.Skin;
