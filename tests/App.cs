@@ -17,10 +17,6 @@ using Xunit;
 namespace iTransferSms.Tests
 {
     /// <summary>
-    /// The one FormMain of the test run, started as a user starts it, on its own UI thread. A
-    /// thread of its own answers every modal dialog: Answer chooses, or OK by default.
-    /// </summary>
-    /// <summary>
     /// The tests run against the one started program.
     /// </summary>
     public abstract class AppTest
@@ -34,13 +30,17 @@ namespace iTransferSms.Tests
         }
     }
 
+    /// <summary>
+    /// The one FormMain of the test run, started as a user starts it, on its own UI thread. A
+    /// thread of its own answers every modal dialog: Answer chooses, or OK by default.
+    /// </summary>
     public static class App
     {
         public static readonly string Repo = FindRepo();
         public static readonly string Work = Path.Combine(Path.GetTempPath(), "iTransferSms.Tests." + Process.GetCurrentProcess().Id);
         public static readonly string Devices = Path.Combine(Work, "devices");
         public static FormMain Form;
-        private static bool Started;
+        private static bool _started;
         public static Config Config;
         public static string WaitingText;
         public static bool RollingAtStart;
@@ -56,7 +56,7 @@ namespace iTransferSms.Tests
         /// </summary>
         public static void Start()
         {
-            if (Started)
+            if (_started)
             {
                 return;
             }
@@ -117,7 +117,7 @@ namespace iTransferSms.Tests
             ui.Start();
             Assert.True(shown.WaitOne(60000), "FormMain did not show");
             Assert.Null(failure);
-            Started = true;
+            _started = true;
         }
 
         private static string FindRepo()
