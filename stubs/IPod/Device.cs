@@ -170,7 +170,7 @@ namespace IPod.IPhoneSupport
         /// </summary>
         public bool JailBreak
         {
-            get { return Directory.Exists(System.IO.Path.Combine(MountPoint, "Applications/Cydia.app")); }
+            get { return Directory.Exists(Path.Combine(MountPoint, "Applications/Cydia.app")); }
         }
     }
 }
